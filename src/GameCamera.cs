@@ -318,9 +318,6 @@ public class GameCamera : MonoBehaviour
         {
             AudioManager.Instance.PlayOnce(AudioManager.Instance.ui_ZoomIn);
             IsZoomIn = true;
-            // OnZoomIn is raised here and also by the IsZoomIn setter, so listeners receive it
-            // twice.
-            ApplicationEvents.OnZoomIn();
             StopCoroutine("SetZoomRoutine");
             StartCoroutine("SetZoomRoutine");
         }
@@ -328,7 +325,6 @@ public class GameCamera : MonoBehaviour
         {
             AudioManager.Instance.PlayOnce(AudioManager.Instance.ui_ZoomOut);
             IsZoomIn = false;
-            ApplicationEvents.OnZoomOut();
             StopCoroutine("SetZoomRoutine");
             StartCoroutine("SetZoomRoutine");
         }

@@ -94,6 +94,7 @@ public class IAPManager : MonoBehaviour
         DontDestroyOnLoad(gameObject);
         UM_InAppPurchaseManager.Client.OnServiceConnected += OnConnectFinished;
         UM_InAppPurchaseManager.Client.OnPurchaseFinished += OnPurchaseFlowFinishedAction;
+        UM_InAppPurchaseManager.Client.OnRestoreFinished += OnRestoreFinished;
         UM_InAppPurchaseManager.Client.Connect();
     }
 
@@ -101,6 +102,7 @@ public class IAPManager : MonoBehaviour
     {
         UM_InAppPurchaseManager.Client.OnServiceConnected -= OnConnectFinished;
         UM_InAppPurchaseManager.Client.OnPurchaseFinished -= OnPurchaseFlowFinishedAction;
+        UM_InAppPurchaseManager.Client.OnRestoreFinished -= OnRestoreFinished;
     }
     
 

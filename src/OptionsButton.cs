@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using TMPro;
 using I2.Loc;
-using Helpers;
 
 /// <summary>
 /// One options row; the button type decides which of the value text, the volume bars and the whole

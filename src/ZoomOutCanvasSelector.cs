@@ -21,7 +21,7 @@ public class ZoomOutCanvasSelector : MonoBehaviour, IPointerClickHandler
         AudioManager.Instance.PlayOnce(AudioManager.Instance.ui_Click);
         // Zooms in first, then centres the camera on the object's x and selects it.
         GameCamera.Instance.ZoomIn();
-        MoveCamera.Instance.MoveToPosition(objectSpriteSelector.transform.position.x);
+        GameCamera.Instance.MoveToFocus(objectSpriteSelector.transform.position.x);
         objectSpriteSelector.Select();
     }
 }
