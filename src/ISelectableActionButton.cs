@@ -1,0 +1,7 @@
+/// <summary>
+/// A pop-up whose action button reports hover and selection.
+/// </summary>
+public interface ISelectableActionButton
+{
+    void ElementEnterButton(bool enter);
+}

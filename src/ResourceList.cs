@@ -1,0 +1,9 @@
+public class ResourceList
+{
+    public enum ResourceType
+    {
+        Wood,
+        Food,
+        Electro
+    }
+}
