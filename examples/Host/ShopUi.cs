@@ -12,12 +12,12 @@ namespace Host
             var shop = go.AddComponent<ShopView>();
             var shopPanel = Ui("ShopPanel", go);
             var diamondsPanel = Ui("BuyDiamondsPanel", go);
-            Priced(Button("BuyRemoveAds", shopPanel, shop.BuyRemoveAds), 3);
-            Priced(Button("BuyStory", shopPanel, shop.BuyStory), 4);
+            Priced(Button("BuyRemoveAds", shopPanel, shop.BuyRemoveAds), "remove_ads");
+            Priced(Button("BuyStory", shopPanel, shop.BuyStory), "story");
             Button("ShopBuyDiamonds", shopPanel, shop.ShowBuyDiamondsPanel);
-            Priced(Button("BuySmallDiamonds", diamondsPanel, shop.BuySmallDiamonds), 0);
-            Priced(Button("BuyMediumDiamonds", diamondsPanel, shop.BuyMediumDiamonds), 1);
-            Priced(Button("BuyLargeDiamonds", diamondsPanel, shop.BuyLargeDiamonds), 2);
+            Priced(Button("BuySmallDiamonds", diamondsPanel, shop.BuySmallDiamonds), "coins1");
+            Priced(Button("BuyMediumDiamonds", diamondsPanel, shop.BuyMediumDiamonds), "coins2");
+            Priced(Button("BuyLargeDiamonds", diamondsPanel, shop.BuyLargeDiamonds), "coins3");
             shop.Set("shopPanel", shopPanel)
                 .Set("buyDiamondsPanel", diamondsPanel)
                 .Set("restorePurchaseButton", Button("RestorePurchase", go, shop.OnRestoreButtonTapped).gameObject)
@@ -43,7 +43,7 @@ namespace Host
             return popup;
         }
 
-        static void Priced(UnityEngine.UI.Button button, int type)
+        static void Priced(UnityEngine.UI.Button button, string type)
         {
             button.gameObject.AddComponent<PriceButton>()
                 .Set("buttonType", type)
