@@ -39,7 +39,7 @@ public class VolumeButtonMobile : MonoBehaviour
         }
         else
         {
-            AppConfig.Instance.SetVolume(10);
+            AppConfig.Instance.SetVolume(vol);
             soundImage.sprite = onSprite;
         }
     }
