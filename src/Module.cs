@@ -24,20 +24,16 @@ public class Module : MonoBehaviour
     /// </summary>
     public void Repair()
     {
-        if (!IsBroken || isRepairing || !ResourcesContainer.TakePower(repairElectroCost))
+        if (IsBroken)
         {
-            return;
+            ResourcesContainer.StartAction(ref Data.isRepairing, ref Data.repairStartTime, ref Data.repairEndTime, repairElectroCost, TimeSettings.RepairFactor);
         }
-        Data.isRepairing = true;
-        Data.repairStartTime = ResourcesContainer.GameTime;
-        Data.repairEndTime = ResourcesContainer.GameTime + TimeSettings.RepairFactor;
     }
 
     private void Update()
     {
-        if (Data.isRepairing && ResourcesContainer.GameTime >= Data.repairEndTime)
+        if (ResourcesContainer.EndAction(ref Data.isRepairing, Data.repairEndTime))
         {
-            Data.isRepairing = false;
             Data.isBroken = false;
             ApplicationEvents.OnWorldSpaceCanvasUpdate();
         }

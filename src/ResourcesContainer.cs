@@ -8,8 +8,8 @@ using UnityEngine;
 public abstract class ResourcesContainer : MonoBehaviour
 {
     /// <summary>
-    /// Levels run 0..maxLevel; the cost tables need an entry for every level below maxLevel (repair:
-    /// every level), capacityOnLevel one for every level.
+    /// Levels run 0..maxLevel; the cost tables and capacityOnLevel need an entry for every level
+    /// (the canvases read the upgrade cost at max level too).
     /// </summary>
     public int maxLevel;
     public int[] nextUpgradeElectroCost;
@@ -21,7 +21,7 @@ public abstract class ResourcesContainer : MonoBehaviour
     /// </summary>
     protected abstract GameData.Container_C Data { get; }
 
-    internal static float GameTime
+    private static float GameTime
     {
         get { return SaveManager.Instance.SaveData.gameData.gameTime; }
     }
@@ -70,13 +70,10 @@ public abstract class ResourcesContainer : MonoBehaviour
     /// </summary>
     public void Upgrade()
     {
-        if (isUpgrading || CurrentLevel >= maxLevel || !TakePower(nextUpgradeElectroCost[CurrentLevel]))
+        if (CurrentLevel < maxLevel)
         {
-            return;
+            StartAction(ref Data.isUpgrading, ref Data.upgradeStartTime, ref Data.upgradeEndTime, nextUpgradeElectroCost[CurrentLevel], TimeSettings.UpgradeFactor);
         }
-        Data.isUpgrading = true;
-        Data.upgradeStartTime = GameTime;
-        Data.upgradeEndTime = GameTime + TimeSettings.UpgradeFactor;
     }
 
     /// <summary>
@@ -85,35 +82,58 @@ public abstract class ResourcesContainer : MonoBehaviour
     /// </summary>
     public void Repair()
     {
-        if (!IsBroken || isRepairing || !TakePower(repairElectroCost[CurrentLevel]))
+        if (IsBroken)
         {
-            return;
+            StartAction(ref Data.isRepairing, ref Data.repairStartTime, ref Data.repairEndTime, repairElectroCost[CurrentLevel], TimeSettings.RepairFactor);
         }
-        Data.isRepairing = true;
-        Data.repairStartTime = GameTime;
-        Data.repairEndTime = GameTime + TimeSettings.RepairFactor;
     }
 
     private void Update()
     {
-        if (Data.isUpgrading && GameTime >= Data.upgradeEndTime)
+        if (EndAction(ref Data.isUpgrading, Data.upgradeEndTime))
         {
-            Data.isUpgrading = false;
             Data.currentLevel++;
             ApplicationEvents.OnWorldSpaceCanvasUpdate();
         }
-        if (Data.isRepairing && GameTime >= Data.repairEndTime)
+        if (EndAction(ref Data.isRepairing, Data.repairEndTime))
         {
-            Data.isRepairing = false;
             Data.isBroken = false;
             ApplicationEvents.OnWorldSpaceCanvasUpdate();
         }
     }
 
     /// <summary>
+    /// Starts an upgrade or repair: unless one runs already, its cost is taken from the power store
+    /// and it runs from now for span game minutes. Also used by WeatherStation and Module.
+    /// </summary>
+    internal static void StartAction(ref bool running, ref float startTime, ref float endTime, int cost, float span)
+    {
+        if (running || !TakePower(cost))
+        {
+            return;
+        }
+        running = true;
+        startTime = GameTime;
+        endTime = GameTime + span;
+    }
+
+    /// <summary>
+    /// Ends a running upgrade or repair once its time has come; true when it ended now.
+    /// </summary>
+    internal static bool EndAction(ref bool running, float endTime)
+    {
+        if (!running || GameTime < endTime)
+        {
+            return false;
+        }
+        running = false;
+        return true;
+    }
+
+    /// <summary>
     /// Takes the cost from the power store, if it holds that much.
     /// </summary>
-    internal static bool TakePower(int cost)
+    private static bool TakePower(int cost)
     {
         ElectroResourcesContainer store = GameManager.ElectroContainer;
         if (store.ResourcesCount < cost)

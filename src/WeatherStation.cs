@@ -69,13 +69,10 @@ public class WeatherStation : MonoBehaviour
     /// </summary>
     public void Upgrade()
     {
-        if (isUpgrading || CurrentLevel >= maxLevel || !ResourcesContainer.TakePower(nextUpgradeElectroCost[CurrentLevel]))
+        if (CurrentLevel < maxLevel)
         {
-            return;
+            ResourcesContainer.StartAction(ref Data.isUpgrading, ref Data.upgradeStartTime, ref Data.upgradeEndTime, nextUpgradeElectroCost[CurrentLevel], TimeSettings.UpgradeFactor);
         }
-        Data.isUpgrading = true;
-        Data.upgradeStartTime = ResourcesContainer.GameTime;
-        Data.upgradeEndTime = ResourcesContainer.GameTime + TimeSettings.UpgradeFactor;
     }
 
     /// <summary>
@@ -84,26 +81,21 @@ public class WeatherStation : MonoBehaviour
     /// </summary>
     public void Repair()
     {
-        if (!IsBroken || isRepairing || !ResourcesContainer.TakePower(repairElectroCost[CurrentLevel]))
+        if (IsBroken)
         {
-            return;
+            ResourcesContainer.StartAction(ref Data.isRepairing, ref Data.repairStartTime, ref Data.repairEndTime, repairElectroCost[CurrentLevel], TimeSettings.RepairFactor);
         }
-        Data.isRepairing = true;
-        Data.repairStartTime = ResourcesContainer.GameTime;
-        Data.repairEndTime = ResourcesContainer.GameTime + TimeSettings.RepairFactor;
     }
 
     private void Update()
     {
-        if (Data.isUpgrading && ResourcesContainer.GameTime >= Data.upgradeEndTime)
+        if (ResourcesContainer.EndAction(ref Data.isUpgrading, Data.upgradeEndTime))
         {
-            Data.isUpgrading = false;
             Data.currentLevel++;
             ApplicationEvents.OnWorldSpaceCanvasUpdate();
         }
-        if (Data.isRepairing && ResourcesContainer.GameTime >= Data.repairEndTime)
+        if (ResourcesContainer.EndAction(ref Data.isRepairing, Data.repairEndTime))
         {
-            Data.isRepairing = false;
             Data.isBroken = false;
             ApplicationEvents.OnWorldSpaceCanvasUpdate();
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -22,15 +23,26 @@ namespace Game.Tests
 
         protected GameTest()
         {
-            Engine.Reset();
             Engine.SetDataPath(DataPath);
+            NewRun();
+        }
+
+        /// <summary>The host started again on the same data folder: a reset engine, and the game's
+        /// statics back at their start values, as in a new process.</summary>
+        protected void NewRun()
+        {
+            Engine.Reset();
             Engine.Output = Log.Add;
             Host.Program.Register();
             MobileMenuShow.menuVisible = false;
             GamepadCursorController.GamepadInput = false;
-            UM_InAppPurchaseManager.ResetClient();
+            AdsManager.bannerId = 0;
+            foreach (var type in new[] { typeof(AppConfig), typeof(SaveManager) })
+            {
+                type.GetField("s_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            }
             I2.Loc.LocalizationManager.CurrentLanguage = "English";
-            SaveManager.Instance.LoadGame(false);
+            UM_InAppPurchaseManager.ResetClient();
         }
 
         public void Dispose()

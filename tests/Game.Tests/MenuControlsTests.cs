@@ -71,7 +71,6 @@ namespace Game.Tests
         public void Ads_WithAdsRemovedNoBannerAndNoInterstitial()
         {
             PlayerPrefs.SetInt("IAPads", 1);
-            AdsManager.bannerId = 0;
             StartToMenu();
             Do("scene GameOver");
             Assert.Equal(0, AdsManager.bannerId);

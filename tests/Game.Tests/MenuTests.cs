@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -52,6 +51,7 @@ namespace Game.Tests
             Assert.True(SaveManager.Instance.IsStoryGameSaved());
 
             NewRun();
+            StartToMenu();
             Do("click StoryButton");
             Do("wait 1");
             Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
@@ -69,6 +69,7 @@ namespace Game.Tests
             Assert.True(SaveManager.Instance.IsSurvivalGameSaved());
 
             NewRun();
+            StartToMenu();
             Do("click SurvivalButton");
             Do("wait 1");
             Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
@@ -94,6 +95,7 @@ namespace Game.Tests
             Assert.Equal("Wył.", TextOf("NotificationsValue"));
 
             NewRun();
+            StartToMenu();
             Do("click OptionsButton");
             Assert.Equal("Polski", TextOf("LanguageValue"));
             Assert.Equal("Wył.", TextOf("NotificationsValue"));
@@ -350,22 +352,6 @@ namespace Game.Tests
         {
             Do("scene MainMenuMobile");
             Do("wait 1");
-        }
-
-        /// <summary>The host started again on the same data folder: a fresh engine and fresh game statics.</summary>
-        void NewRun()
-        {
-            Engine.Reset();
-            Host.Program.Register();
-            MobileMenuShow.menuVisible = false;
-            AdsManager.bannerId = 0;
-            foreach (var type in new[] { typeof(AppConfig), typeof(SaveManager) })
-            {
-                type.GetField("s_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            }
-            I2.Loc.LocalizationManager.CurrentLanguage = "English";
-            UM_InAppPurchaseManager.ResetClient();
-            StartToMenu();
         }
     }
 }
