@@ -19,8 +19,8 @@ namespace Host
             Obj("GameManager", null, typeof(GameManager));
             Obj("BatteryContainer", null, typeof(BatteryContainer));
             Obj("Player", null, typeof(Player));
-            BuildCamera();
             BuildWorld();
+            BuildCamera();
             BuildBuildings();
             BuildUi();
         }

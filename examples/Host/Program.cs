@@ -62,7 +62,7 @@ namespace Host
                     return;
                 case "scene":
                     Engine.LoadScene(args[0]);
-                    return;
+                    break;
                 case "show":
                     foreach (string shown in Show())
                     {

@@ -38,8 +38,7 @@ namespace Game.Tests
         {
             setup?.Invoke(Data);
             Do("scene GameScene");
-            // Past the 1 s zoom-out fades of the load: a zoom-in during them leaves a locked powerplant part half faded.
-            Do("wait 1.2");
+            Do("wait 0.5");
         }
 
         void ZoomIn()
