@@ -16,70 +16,15 @@ public class GameManager : MonoBehaviour
     private static WoodResourcesContainer s_WoodContainer;
     private static BatteryContainer s_BatteryContainer;
     private static WeatherStation s_WeatherStation;
-    private static Rewired.Player s_Input;
 
     /// <summary>
     /// The buildings are found lazily, so after a scene load they are found again in the new scene.
     /// </summary>
-    public static ElectroResourcesContainer ElectroContainer
-    {
-        get
-        {
-            if (s_ElectroContainer == null)
-            {
-                s_ElectroContainer = FindObjectOfType<ElectroResourcesContainer>();
-            }
-            return s_ElectroContainer;
-        }
-    }
-
-    public static FoodResourcesContainer FoodContainer
-    {
-        get
-        {
-            if (s_FoodContainer == null)
-            {
-                s_FoodContainer = FindObjectOfType<FoodResourcesContainer>();
-            }
-            return s_FoodContainer;
-        }
-    }
-
-    public static WoodResourcesContainer WoodContainer
-    {
-        get
-        {
-            if (s_WoodContainer == null)
-            {
-                s_WoodContainer = FindObjectOfType<WoodResourcesContainer>();
-            }
-            return s_WoodContainer;
-        }
-    }
-
-    public static BatteryContainer BatteryContainer
-    {
-        get
-        {
-            if (s_BatteryContainer == null)
-            {
-                s_BatteryContainer = FindObjectOfType<BatteryContainer>();
-            }
-            return s_BatteryContainer;
-        }
-    }
-
-    public static WeatherStation WeatherStation
-    {
-        get
-        {
-            if (s_WeatherStation == null)
-            {
-                s_WeatherStation = FindObjectOfType<WeatherStation>();
-            }
-            return s_WeatherStation;
-        }
-    }
+    public static ElectroResourcesContainer ElectroContainer { get { return Found(ref s_ElectroContainer); } }
+    public static FoodResourcesContainer FoodContainer { get { return Found(ref s_FoodContainer); } }
+    public static WoodResourcesContainer WoodContainer { get { return Found(ref s_WoodContainer); } }
+    public static BatteryContainer BatteryContainer { get { return Found(ref s_BatteryContainer); } }
+    public static WeatherStation WeatherStation { get { return Found(ref s_WeatherStation); } }
 
     /// <summary>
     /// Game minutes per real second; 0 while paused.
@@ -93,19 +38,21 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public static Rewired.Player Input
     {
-        get
-        {
-            if (s_Input == null)
-            {
-                s_Input = Rewired.ReInput.players.GetPlayer(0);
-            }
-            return s_Input;
-        }
+        get { return Rewired.ReInput.players.GetPlayer(0); }
     }
 
     public static int Day
     {
         get { return (int)(SaveManager.Instance.SaveData.gameData.gameTime / MINUTES_IN_DAY); }
+    }
+
+    private static T Found<T>(ref T found) where T : Object
+    {
+        if (found == null)
+        {
+            found = FindObjectOfType<T>();
+        }
+        return found;
     }
 
     private void Awake()
@@ -115,7 +62,6 @@ public class GameManager : MonoBehaviour
 
     private void Update()
     {
-        s_Input = Rewired.ReInput.players.GetPlayer(0);
         SaveManager.Instance.SaveData.gameData.gameTime += Time.deltaTime * GameSpeed;
     }
 }

@@ -9,19 +9,6 @@ public class GamepadCursorController : MonoBehaviour
     public static bool GamepadInput;
     public static event System.Action OnGamepadActivated = delegate {};
 
-    private Rewired.Player m_rePlayer;
-    private Rewired.Player RePlayer
-    {
-        get
-        {
-            if (m_rePlayer == null)
-            {
-                m_rePlayer = Rewired.ReInput.players.GetPlayer(0);
-            }
-            return m_rePlayer;
-        }
-    }
-
     private Vector3 lastMousePosition;
 
     private void Awake()
@@ -41,9 +28,9 @@ public class GamepadCursorController : MonoBehaviour
 
         if (!GamepadInput)
         {
-            if (RePlayer.GetAnyButtonDown()
-                || !MathTools.Approximation(RePlayer.GetAxis("UIHorizontal"), 0f, 0.015f)
-                || !MathTools.Approximation(RePlayer.GetAxis("UIVertical"), 0f, 0.015f))
+            if (GameManager.Input.GetAnyButtonDown()
+                || !MathTools.Approximation(GameManager.Input.GetAxis("UIHorizontal"), 0f, 0.015f)
+                || !MathTools.Approximation(GameManager.Input.GetAxis("UIVertical"), 0f, 0.015f))
             {
                 GamepadInput = true;
                 OnGamepadActivated();
