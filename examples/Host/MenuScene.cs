@@ -158,7 +158,6 @@ namespace Host
                 .Set("firstFocusNewGame", easy.gameObject);
         }
 
-        /// <summary>A plain button with a placeholder sprite, so `show` lists it.</summary>
         /// <summary>An options row: title, value, the left/right arrows (shown on hover), hover and exit wiring.</summary>
         static OptionsButton Row(GameObject view, string name, OptionsButton.OptionButtonType type)
         {
