@@ -99,7 +99,7 @@ namespace UnityEngine
         internal void ReplaceTransform()
         {
             var old = transform;
-            var rt = new RectTransform { gameObject = this, parentT = old.parentT, children = old.children, localPosition = old.localPosition, localRotation = old.localRotation, localScale = old.localScale };
+            var rt = new RectTransform { gameObject = this, parentT = old.parentT, children = old.children, localPosition = old.localPosition, localRotation = old.localRotation };
             foreach (var child in rt.children) child.parentT = rt;
             if (old.parentT is not null) old.parentT.children[old.parentT.children.IndexOf(old)] = rt;
             components[components.IndexOf(old)] = rt;
@@ -155,7 +155,6 @@ namespace UnityEngine
 
         public Vector3 localPosition { get; set; }
         public Quaternion localRotation { get; set; } = Quaternion.identity;
-        public Vector3 localScale { get; set; } = Vector3.one;
         public Vector3 position
         {
             get => parentT is null ? localPosition : parentT.position + localPosition;
@@ -167,8 +166,6 @@ namespace UnityEngine
             set => localRotation = parentT is null ? value : Quaternion.Inverse(parentT.rotation) * value;
         }
         public Transform parent { get => parentT; set => SetParent(value); }
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
         public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
 
         public void SetParent(Transform p) => SetParent(p, true);
@@ -197,7 +194,6 @@ namespace UnityEngine
 
         IList Siblings => parentT is null ? Engine.roots : parentT.children;
         object Self => parentT is null ? gameObject : this;
-        public int GetSiblingIndex() => Siblings.IndexOf(Self);
         public void SetAsFirstSibling() { Siblings.Remove(Self); Siblings.Insert(0, Self); }
         public void SetAsLastSibling() { Siblings.Remove(Self); Siblings.Add(Self); }
     }

@@ -11,17 +11,14 @@ namespace UnityEngine
         public static float unscaledDeltaTime => Engine.FrameStep;
         public static float realtimeSinceStartup => (float)Engine.realtime;
         public static float timeScale { get => Engine.timeScale; set => Engine.timeScale = value; }
-        public static int frameCount => Engine.frameCount;
     }
 
     public static class Input
     {
         public static bool GetKey(KeyCode key) => Engine.keysDown.Contains(key);
-        public static bool GetKeyDown(KeyCode key) => Engine.keysDown.Contains(key);
         public static bool GetKeyUp(KeyCode key) => Engine.keysUp.Contains(key);
         public static Vector3 mousePosition => Engine.mousePosition;
         public static bool GetMouseButtonDown(int button) => button == 0 && Engine.mouseDown;
-        public static bool GetMouseButton(int button) => button == 0 && Engine.mouseDown;
     }
 
     public static class Debug
@@ -68,7 +65,6 @@ namespace UnityEngine
         public static bool fullScreen { get; set; } = true;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
         public static Rect safeArea => new Rect(0f, 0f, width, height);
-        public static Resolution currentResolution => new Resolution { width = width, height = height };
         public static Resolution[] resolutions => new[]
         {
             new Resolution { width = 1280, height = 720 },
