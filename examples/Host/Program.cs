@@ -88,6 +88,9 @@ namespace Host
                 case "leave":
                     Engine.PointerExit(Target(args));
                     break;
+                case "drag":
+                    Engine.Drag(Target(args.Take(args.Length - 2).ToArray()), new Vector2(float.Parse(args[^2], CultureInfo.InvariantCulture), float.Parse(args[^1], CultureInfo.InvariantCulture)));
+                    break;
                 case "select":
                     EventSystem.current.SetSelectedGameObject(Target(args));
                     break;

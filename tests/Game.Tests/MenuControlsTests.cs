@@ -131,7 +131,7 @@ namespace Game.Tests
             StartToMenu();
             Assert.True(Shown("SideOpenButton"));
             Assert.False(Shown("SideCloseMask"));
-            Engine.Drag(Find("SidePanel"), new Vector2(-100f, 0f));
+            Do("drag SidePanel -100 0");
             Do("wait 0.5");
             Assert.Equal(1f, Panel().horizontalNormalizedPosition);
             Assert.True(MenuManager.Instance.show);
@@ -305,7 +305,7 @@ namespace Game.Tests
         float DragFrom(float position, float delta)
         {
             Panel().horizontalNormalizedPosition = position;
-            Engine.Drag(Find("SidePanel"), new Vector2(delta, 0f));
+            Do(FormattableString.Invariant($"drag SidePanel {delta} 0"));
             Do("wait 1");
             return Panel().horizontalNormalizedPosition;
         }
