@@ -93,6 +93,7 @@ public class AdsManager : MonoBehaviour
         UM_AdManager.OnInterstitialClosed -= HandleOnInterstitialClosed;
         GoogleMobileAd.OnRewardedVideoLoaded -= HandleOnRewardedVideoLoaded;
         GoogleMobileAd.OnRewardedVideoAdFailedToLoad -= HandleOnRewardedVideoFailed;
+        GoogleMobileAd.OnRewardedVideoAdClosed -= HandleOnRewardedVideoClosed;
         GoogleMobileAd.OnRewarded -= HandleAdmobReward;
         SceneManager.sceneLoaded -= OnLevelFinishedLoading;
     }

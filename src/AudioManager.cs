@@ -61,6 +61,7 @@ public class AudioManager : MonoBehaviour
 
 
     private AudioSource currentMusicTrack;
+    private Dictionary<AudioSource, Coroutine> fadeOutRoutines = new Dictionary<AudioSource, Coroutine>();
     private static AudioManager s_Instance;
     public static AudioManager Instance
     {
@@ -142,6 +143,7 @@ public class AudioManager : MonoBehaviour
     /// </summary>
     public Coroutine PlayLoop(AudioSource source)
     {
+        StopFadeOut(source);
         source.loop = true;
         source.volume = 0;
         source.Play();
@@ -155,15 +157,31 @@ public class AudioManager : MonoBehaviour
             StopCoroutine(routine);
         }
         // Fading down while the fade-up still runs would make the two loops fight over the volume.
-        StartCoroutine(DecreaseVolume(source));
+        fadeOutRoutines[source] = StartCoroutine(DecreaseVolume(source));
+    }
+
+    /// <summary>
+    /// Cancels a fade-out still running on the source, so it cannot stop the source once played
+    /// again; true if there was one.
+    /// </summary>
+    private bool StopFadeOut(AudioSource source)
+    {
+        Coroutine routine;
+        if (!fadeOutRoutines.TryGetValue(source, out routine))
+        {
+            return false;
+        }
+        fadeOutRoutines.Remove(source);
+        StopCoroutine(routine);
+        return true;
     }
 
 
     public void PlayMusic(AudioSource source)
     {
         // Asking for the track that is already playing does nothing, so returning to the menu does
-        // not restart its music.
-        if(currentMusicTrack != null && currentMusicTrack.isPlaying && currentMusicTrack == source)
+        // not restart its music; one that is fading out is played again.
+        if(!StopFadeOut(source) && currentMusicTrack != null && currentMusicTrack.isPlaying && currentMusicTrack == source)
         {
             return;
         }
@@ -185,7 +203,7 @@ public class AudioManager : MonoBehaviour
     {
         if (currentMusicTrack != null && currentMusicTrack.isPlaying)
         {
-            StartCoroutine(DecreaseVolume(currentMusicTrack));
+            fadeOutRoutines[currentMusicTrack] = StartCoroutine(DecreaseVolume(currentMusicTrack));
         }
     }
          

@@ -201,11 +201,11 @@ public class ElectroWorldSpaceCanvas : ASelectableCanvas, ISelectableSprite, ISe
     }
     private void RefreshButton()
     {
-        // Resets to the plain upgrade icon first; the real cost appears one second later through
-        // ShowCostRoutine.
+        // Resets to the plain upgrade icon first; below max level the real cost appears one second
+        // later through ShowCostRoutine.
         ShowActionCost(false);
         ShowButtonType();
-        if (gameObject.activeSelf)
+        if (gameObject.activeSelf && electroContainer.CurrentLevel < electroContainer.maxLevel)
         {
             // StartCoroutine fails on an inactive object, hence the activeSelf check.
             StartCoroutine("ShowCostRoutine");

@@ -23,6 +23,7 @@ public class FPSDisplay : MonoBehaviour
             pix[i] = Color.blue;
         }
         tex.SetPixels(pix);
+        tex.Apply();
         style = new GUIStyle();
         style.normal.background = tex;
 

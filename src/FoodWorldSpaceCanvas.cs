@@ -252,7 +252,7 @@ public class FoodWorldSpaceCanvas : ASelectableCanvas, ISelectableSprite, ISelec
     {
         ShowActionCost(false);
         ShowButtonType();
-        if (gameObject.activeSelf)
+        if (gameObject.activeSelf && (foodContainer.IsBroken || foodContainer.CurrentLevel < foodContainer.maxLevel))
         {
             StartCoroutine("ShowCostRoutine");
         }

@@ -115,9 +115,9 @@ public class GameCamera : MonoBehaviour
         var newPos = gameObject.transform.position;
         newPos.x = camPosition;
         gameObject.transform.position = newPos;
-        // IsZoomIn is forced true first so that ZoomOut() passes its IsZoomIn check and actually
-        // plays the zoom-out on load.
-        IsZoomIn = true;
+        // The zoom state is forced true first, without raising OnZoomIn, so that ZoomOut() passes
+        // its IsZoomIn check and actually plays the zoom-out on load.
+        m_IsZoomIn = true;
         ZoomOut();
     }
 
@@ -233,6 +233,8 @@ public class GameCamera : MonoBehaviour
             timer += camZoomSpeed * Time.deltaTime;
             yield return new WaitForEndOfFrame();
         }
+        Camera.main.orthographicSize = nightCamera.orthographicSize = UICamera.orthographicSize = targetCamZoom;
+        ShakeRoot.transform.position = new Vector3(ShakeRoot.transform.position.x, targetCamPosY, targetCamPosZ);
     }
     void Update()
     {

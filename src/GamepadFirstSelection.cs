@@ -45,7 +45,7 @@ public class GamepadFirstSelection : MonoBehaviour
             return;
 
         // Whatever the log says, the selection is always replaced below.
-        if (EventSystem.current.alreadySelecting)
+        if (EventSystem.current.currentSelectedGameObject != null)
         {
             Debug.Log("GamepadFirstSelection will change selection but there is already selected GameObject");
         }

@@ -23,8 +23,8 @@ public class HideOnZoomOut : MonoBehaviour
     private void Start()
     {
         // The starting alpha matches the current zoom without a fade, since sprites created later
-        // miss the earlier events.
-        if (GameCamera.Instance.IsZoomIn)
+        // miss the earlier events; a powerplant part also stays hidden while the battery is locked.
+        if (GameCamera.Instance.IsZoomIn && (!isPowerplantPart || GameManager.BatteryContainer.IsUnlocked))
         {
             colorZoom.a = 1;
         }

@@ -20,7 +20,7 @@ public class HideOnZoomPowerplant : MonoBehaviour
 
     private void Start()
     {
-        if (GameCamera.Instance.IsZoomIn)
+        if (GameCamera.Instance.IsZoomIn && GameManager.BatteryContainer.IsUnlocked)
         {
             colorZoom.a = 0;
         }

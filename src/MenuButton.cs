@@ -133,7 +133,7 @@ public class MenuButton : MonoBehaviour, ISelectableUI
                 // The highlight is reset before the view changes, because this button may be
                 // hidden before it gets a pointer-exit.
                 OnPointerExit();
-                ApplicationEvents.OnChangeView.Invoke(ViewList.ViewType.HelpView);
+                ApplicationEvents.OnChangeView.Invoke(ViewList.ViewType.None);
                 break;
 
             case MenuButtonType.BackToMenu:

@@ -193,9 +193,8 @@ public class OptionsButton : MonoBehaviour, ISelectableUI
 
     private void OnLanguageChanged(string lng)
     {
-        // Both comparisons together are always true, so every language change refreshes the row,
-        // Volume included.
-        if (buttonType != OptionButtonType.Volume || buttonType != OptionButtonType.Resolution)
+        // Volume and Resolution rows have no translated text to refresh.
+        if (buttonType != OptionButtonType.Volume && buttonType != OptionButtonType.Resolution)
         {
             RefreshValueText();
         }

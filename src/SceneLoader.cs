@@ -115,6 +115,8 @@ public class SceneLoader : MonoBehaviour
         // start two loads.
         if (!routineRunning)
         {
+            // A fade-out still running would undo the fade-in step for step.
+            StopAllCoroutines();
             routineRunning = true;
             StartCoroutine(FadeIn(sceneName));
         }

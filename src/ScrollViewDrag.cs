@@ -74,8 +74,8 @@ public class ScrollViewDrag : MonoBehaviour, IEndDragHandler, IPointerDownHandle
         MenuManager.Instance.openButtonMask.SetActive(true);
         MenuManager.Instance.openButton.SetActive(false);
 
-        // Started by name so StopAllCoroutines can stop it; the previous dock routine is not
-        // stopped first.
+        // Started by name so StopAllCoroutines can stop it; a hide still docking is stopped first.
+        StopCoroutine("DockViewRightRoutine");
         StartCoroutine("DockViewLeftRoutine");
     }
 
@@ -85,6 +85,7 @@ public class ScrollViewDrag : MonoBehaviour, IEndDragHandler, IPointerDownHandle
         MenuManager.Instance.openButtonMask.SetActive(false);
         MenuManager.Instance.openButton.SetActive(true);
 
+        StopCoroutine("DockViewLeftRoutine");
         StartCoroutine("DockViewRightRoutine");
     }
 

@@ -28,7 +28,7 @@ public class StorySettings : ScriptableObject
         // Sorts story events by Time, ascending, each time the asset is enabled, so consumers can
         // walk the list in order. List.Sort is not stable, so events with equal Time may swap
         // places.
-        StoryEventList.Sort
+        m_StoryEventList.Sort
         (
             delegate (StoryEvent p1, StoryEvent p2)
             {

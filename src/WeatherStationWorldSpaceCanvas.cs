@@ -430,15 +430,15 @@ public class WeatherStationWorldSpaceCanvas : ASelectableCanvas, ISelectableSpri
     }
 
     /// <summary>
-    /// Order matters: hide the cost, set the icon, then show the cost again after one second. The
-    /// coroutine starts only while the object is active, since Unity refuses to start coroutines on
-    /// an inactive object.
+    /// Order matters: hide the cost, set the icon, then show the cost again after one second, unless
+    /// at max level and not broken. The coroutine starts only while the object is active, since
+    /// Unity refuses to start coroutines on an inactive object.
     /// </summary>
     private void RefreshButton()
     {
         ShowActionCost(false);
         ShowButtonType();
-        if (gameObject.activeSelf)
+        if (gameObject.activeSelf && (weatherStation.IsBroken || weatherStation.CurrentLevel < weatherStation.maxLevel))
         {
             StartCoroutine("ShowCostRoutine");
         }

@@ -211,15 +211,16 @@ public class WoodWorldSpaceCanvas : ASelectableCanvas, ISelectableSprite, ISelec
     }
 
     /// <summary>
-    /// Hide the cost, set the icon, then show the cost after one second. The coroutine starts only
-    /// while the object is active, since Unity refuses to start coroutines on an inactive object.
+    /// Hide the cost, set the icon, then show the cost after one second unless at max level. The
+    /// coroutine starts only while the object is active, since Unity refuses to start coroutines on
+    /// an inactive object.
     /// </summary>
     private void RefreshButton()
     {
         ShowActionCost(false);
         ShowButtonType();
 
-        if (gameObject.activeSelf)
+        if (gameObject.activeSelf && woodContainer.CurrentLevel < woodContainer.maxLevel)
         {
             StartCoroutine("ShowCostRoutine");
         }

@@ -139,5 +139,7 @@ namespace UnityEngine
         public Texture2D(int width, int height) => pixels = new Color[width * height];
         public Color[] GetPixels() => (Color[])pixels.Clone();
         public void SetPixels(Color[] colors) => Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length));
+        // The upload to the GPU; without a renderer there is nothing to send.
+        public void Apply() { }
     }
 }

@@ -67,15 +67,14 @@ namespace Game.Tests
             Do("click ZoomButton");
             Assert.True(AudioManager.Instance.ui_ZoomIn.isPlaying);
             Do("wait 1.5");
-            // The zoom routine ends one step short of the target size.
-            Assert.InRange(Camera.main.orthographicSize, GameCamera.Instance.camSizeZoomIn, GameCamera.Instance.camSizeZoomIn + 0.5f);
+            Assert.Equal((GameCamera.Instance.camSizeZoomIn, GameCamera.Instance.camZoomInPosYmobile), (Camera.main.orthographicSize, Find("ShakeRoot").transform.position.y));
             Assert.Equal((0f, 1f, true), (Alpha("Roof"), Alpha("Interior"), MaskOn("FogMask")));
             Assert.Equal("ZoomOut", SpriteOf("ZoomButton"));
 
             Do("click ZoomButton");
             Assert.True(AudioManager.Instance.ui_ZoomOut.isPlaying);
             Do("wait 1.5");
-            Assert.InRange(Camera.main.orthographicSize, GameCamera.Instance.camSizeZoomOut - 0.5f, GameCamera.Instance.camSizeZoomOut);
+            Assert.Equal(GameCamera.Instance.camSizeZoomOut, Camera.main.orthographicSize);
             Assert.Equal((1f, 0f, false), (Alpha("Roof"), Alpha("Interior"), MaskOn("FogMask")));
             Assert.Equal("ZoomIn", SpriteOf("ZoomButton"));
         }
@@ -83,22 +82,24 @@ namespace Game.Tests
         [Fact]
         public void Zoom_axis_acts_past_its_dead_zone_and_each_zoom_raises_its_event_once()
         {
-            OpenGame();
             int zoomIns = 0, zoomOuts = 0;
             Action onIn = () => zoomIns++, onOut = () => zoomOuts++;
             ApplicationEvents.OnZoomIn += onIn;
             ApplicationEvents.OnZoomOut += onOut;
             try
             {
+                // The load's forced zoom-out raises OnZoomOut alone.
+                OpenGame();
+                Assert.Equal((0, 1), (zoomIns, zoomOuts));
                 Do("axis CameraZoom 0.4");
                 Do("wait 0.5");
-                Assert.Equal((0, 0), (zoomIns, zoomOuts));
+                Assert.Equal((0, 1), (zoomIns, zoomOuts));
                 Do("axis CameraZoom 1");
                 Do("wait 0.5");
-                Assert.Equal((1, 0), (zoomIns, zoomOuts));
+                Assert.Equal((1, 1), (zoomIns, zoomOuts));
                 Do("axis CameraZoom -1");
                 Do("wait 0.5");
-                Assert.Equal((1, 1), (zoomIns, zoomOuts));
+                Assert.Equal((1, 2), (zoomIns, zoomOuts));
             }
             finally
             {
@@ -177,7 +178,7 @@ namespace Game.Tests
         [Fact]
         public void Building_popup_shows_hint_and_stock_and_an_upgrade_paid_with_power_raises_the_level()
         {
-            OpenGame(d => d.ElectroContainer.resourcesCount = 30);
+            OpenGame(d => { d.ElectroContainer.resourcesCount = 30; d.WoodContainer.currentLevel = 2; });
             ZoomIn();
             Do("hover Food");
             Assert.Equal("Food store: keeps the crew fed", TextOf("HintText"));
@@ -190,6 +191,13 @@ namespace Game.Tests
             Do("wait 2");
             Assert.Equal(1, GameManager.FoodContainer.CurrentLevel);
             Assert.Equal("0/40", TextOf("FoodCount"));
+
+            // At max level no upgrade cost comes up.
+            Do("leave FoodButton");
+            Do("leave Food");
+            Do("hover Wood");
+            Do("wait 1.5");
+            Assert.Equal("Wood store: fuel for the furnace", TextOf("HintText"));
         }
 
         [Fact]

@@ -247,6 +247,8 @@ namespace Game.Tests
             Do("click StoryButton");
             Assert.Equal("MaskView NewGameView", Views());
             Do("click NoButton");
+            Assert.Equal("", Views());
+            Do("click HelpButton");
             Assert.Equal("HelpView", Views());
             Do("click HelpClose");
             Assert.Equal("", Views());

@@ -20,6 +20,14 @@ namespace Game.Tests
             Do("wait 1.2");
             Assert.True(Find("music_menu").GetComponent<AudioSource>().isPlaying);
             Assert.True(Find("ui_SplashGlitch").GetComponent<AudioSource>().isPlaying);
+            // Played again while fading out, music and loops keep playing.
+            var music = Find("music_menu").GetComponent<AudioSource>();
+            AudioManager.Instance.StopMusic();
+            AudioManager.Instance.PlayMusic(music);
+            AudioManager.Instance.StopLoop(AudioManager.Instance.game_wind, AudioManager.Instance.PlayLoop(AudioManager.Instance.game_wind));
+            AudioManager.Instance.PlayLoop(AudioManager.Instance.game_wind);
+            Do("wait 1");
+            Assert.Equal((true, 1f, true, 1f), (music.isPlaying, music.volume, AudioManager.Instance.game_wind.isPlaying, AudioManager.Instance.game_wind.volume));
             Do("wait 7");
             Assert.Equal("MainMenuMobile", SceneManager.GetActiveScene().name);
             Assert.All(new[] { "AudioManager", "SceneLoader", "AdsManager", "IAPManager", "FramerateLimiter" }, name => Assert.True(Shown(name)));
@@ -56,6 +64,11 @@ namespace Game.Tests
             Do("wait 1");
             Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
             Assert.Equal(Difficulty.Level.Hard, SaveManager.Instance.SaveData.gameData.difficulty);
+            // Leaving while the game still fades in.
+            Do("click PauseButton");
+            Do("click BackToMenu");
+            Do("wait 2");
+            Assert.Equal("MainMenuMobile", SceneManager.GetActiveScene().name);
         }
 
         [Fact]
