@@ -24,7 +24,7 @@ public class ExitGameView : MonoBehaviour
 
     private void Start()
     {
-        base.gameObject.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
+        gameObject.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
     }
 
     private void OnEnable()
@@ -63,7 +63,7 @@ public class ExitGameView : MonoBehaviour
         }
         if (view == ViewList.ViewType.ExitGameView)
         {
-            base.gameObject.SetActive(true);
+            gameObject.SetActive(true);
             GameplayEntity.ForceDeselectEntity();
             // Only pauses when speed is at least normal, so repeated opens while already paused do
             // not call PauseGame again.
@@ -74,7 +74,7 @@ public class ExitGameView : MonoBehaviour
         }
         else
         {
-            base.gameObject.SetActive(false);
+            gameObject.SetActive(false);
         }
     }
 }

@@ -38,11 +38,11 @@ public class PlayForFreeView : MonoBehaviour {
     private void Awake() {
         // Centres the popup on its parent.
         Rect.anchoredPosition = Vector2.zero;
-        ApplicationEvents.OnChangeView += new System.Action<ViewList.ViewType>(ChangeVisibility);
+        ApplicationEvents.OnChangeView += ChangeVisibility;
     }
 
     private void OnDestroy() {
-        ApplicationEvents.OnChangeView -= new System.Action<ViewList.ViewType>(ChangeVisibility);
+        ApplicationEvents.OnChangeView -= ChangeVisibility;
     }
 
     /// <summary>

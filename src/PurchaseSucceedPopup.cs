@@ -53,13 +53,13 @@ public class PurchaseSucceedPopup : MonoBehaviour {
     /// </summary>
     private void Start() {
         gameObject.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
-        ApplicationEvents.OnPurchaseSucceed += new System.Action<ProductList.ProductType>(ShowPopup);
+        ApplicationEvents.OnPurchaseSucceed += ShowPopup;
         // The handler stays subscribed while hidden and reactivates the popup itself.
         gameObject.SetActive(false);
     }
 
     private void OnDestroy() {
-        ApplicationEvents.OnPurchaseSucceed -= new System.Action<ProductList.ProductType>(ShowPopup);
+        ApplicationEvents.OnPurchaseSucceed -= ShowPopup;
     }
 
     private void ShowPopup(ProductList.ProductType product) {

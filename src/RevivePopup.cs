@@ -14,13 +14,13 @@ public class RevivePopup : MonoBehaviour {
     private Player currentPlayer;
 
     private void Start() {
-        ApplicationEvents.OnRevivePopupShow += new System.Action<Player>(ShowPopup);
+        ApplicationEvents.OnRevivePopupShow += ShowPopup;
         gameObject.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
         gameObject.SetActive(false);
     }
 
     private void OnDestroy() {
-        ApplicationEvents.OnRevivePopupShow -= new System.Action<Player>(ShowPopup);
+        ApplicationEvents.OnRevivePopupShow -= ShowPopup;
     }
 
     public void ShowPopup(Player player) {

@@ -26,8 +26,8 @@ public class ZoomButton : MonoBehaviour {
     /// </summary>
     private void Awake() {
         Debug.Log("show mobile menu btn");
-        ApplicationEvents.OnZoomIn += new System.Action(ZoomIn);
-        ApplicationEvents.OnZoomOut += new System.Action(ZoomOut);
+        ApplicationEvents.OnZoomIn += ZoomIn;
+        ApplicationEvents.OnZoomOut += ZoomOut;
     }
 
     private void Start() {
@@ -43,8 +43,8 @@ public class ZoomButton : MonoBehaviour {
     }
 
     private void OnDestroy() {
-        ApplicationEvents.OnZoomIn -= new System.Action(ZoomIn);
-        ApplicationEvents.OnZoomOut -= new System.Action(ZoomOut);
+        ApplicationEvents.OnZoomIn -= ZoomIn;
+        ApplicationEvents.OnZoomOut -= ZoomOut;
         StopAllCoroutines();
     }
 
