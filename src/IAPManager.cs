@@ -225,9 +225,7 @@ public class IAPManager : MonoBehaviour
     {
         if(UM_InAppPurchaseManager.Client.IsConnected)
         {
-            var product = UM_InAppPurchaseManager.Client.IsProductPurchased(remove_ads);
-
-            if(!product)
+            if(!UM_InAppPurchaseManager.Client.IsProductPurchased(remove_ads))
             {
                 UM_InAppPurchaseManager.Client.Purchase(remove_ads);
             }
@@ -278,9 +276,7 @@ public class IAPManager : MonoBehaviour
     {
         if(UM_InAppPurchaseManager.Client.IsConnected)
         {
-            var product = UM_InAppPurchaseManager.Client.IsProductPurchased(story);
-
-            if(!product)
+            if(!UM_InAppPurchaseManager.Client.IsProductPurchased(story))
             {
                 UM_InAppPurchaseManager.Client.Purchase(story);
             }

@@ -50,13 +50,11 @@ public class MenuButton : MonoBehaviour, ISelectableUI
 
     void Start()
     {
-        string bName = name;
         indicator.enabled = IsInEnterState;
     }
 
     void ISelectableUI.ElementEnterUI(bool enter)
     {
-        string bName = name;
         IsInEnterState = enter;
         
         if (enter)

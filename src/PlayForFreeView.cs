@@ -80,8 +80,7 @@ public class PlayForFreeView : MonoBehaviour {
 
     void SaveFutureTime(int currentTime)
     {
-        int a = currentTime + popupInterval;
-        PlayerPrefs.SetInt(POPUP_TIME_PREF, a);
+        PlayerPrefs.SetInt(POPUP_TIME_PREF, currentTime + popupInterval);
     }
 
     int GetNextPopupTime()

@@ -175,7 +175,7 @@ public class RewardManager : MonoBehaviour
                 PlayerPrefs.SetInt(RATE_TIME_PREF, future);
                 rateTime = future;
             }
-            Debug.Log("SYMMETRY: Time to rate: " + (float)(rateTime - AdsManager.GetDatetime()) / 3600f + " h");
+            Debug.Log("SYMMETRY: Time to rate: " + (rateTime - AdsManager.GetDatetime()) / 3600f + " h");
 
             // Strictly later than the stored time; an equal time is not due yet.
             if (AdsManager.GetDatetime() > rateTime)
@@ -214,7 +214,7 @@ public class RewardManager : MonoBehaviour
         {
             // Exactly one of the daily reward or the PlayForFree view is flagged on each enable.
             playForFreeReady = true;
-            Debug.Log("Symmetry: Time left to reward: " + (float)(GetNextRewardTime() - currentTimestamp) / 3600f + " h");
+            Debug.Log("Symmetry: Time left to reward: " + (GetNextRewardTime() - currentTimestamp) / 3600f + " h");
         }
     }
 
