@@ -39,7 +39,7 @@ public class RewardManager : MonoBehaviour
     private int rateInterval = 259200; //3days
     private int dailyInterval = 64800;//18h
 
-    private string appleId
+    private string appleAppUrl
     {
         get
         {
@@ -233,7 +233,7 @@ public class RewardManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Always opens the Android store link; appleId is never used here.
+    /// Always opens the Android store link; appleAppUrl is never used here.
     /// </summary>
     public void RateUs()
     {
